@@ -1,0 +1,84 @@
+using UnityEngine;
+
+public class Initiatorscript : MonoBehaviour
+{
+
+    public WorldGenrator worldGeneratorScript;
+    public GameObject[] car;
+    public GameObject[] carwith;
+    public GameObject coinsGameOb;
+    public GameObject petrol;
+    int tt;
+    int ttt;
+    int tttt;
+    public static int c;
+    Animator animcoins;
+    Animator animpetrol;
+    public GameManager gam;
+    private float[] petrolpos = { -0.7f, 0.0f, 1.4f, 2.1f };
+    private float[] cartrafficpos = { -0.7f, 0.0f };
+    void Start()
+    {
+        // FindGameObjectWithTag returns null without a "world" object, so GetComponent would
+        // throw.
+        worldGeneratorScript = GameObject.FindGameObjectWithTag("world").GetComponent<WorldGenrator>();
+        if (PlayerPrefs.GetInt("firsttimecollect") == 0)
+        {
+            Instantiate(coinsGameOb, new Vector3(0.07f, 0.23f, 13), Quaternion.identity);
+            Instantiate(petrol, new Vector3(0.07f, 0.03f, 18), Quaternion.identity);
+        }
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+
+    }
+
+    void OnTriggerEnter(Collider other)
+    {
+        if (other.tag == "car")
+        {
+
+            // Integer Range excludes the max: tt 0-1, ttt 2-4, tttt 0-3, matching cartrafficpos,
+            // carwith and petrolpos sizes.
+            tt = Random.Range(0, 2);
+            ttt = Random.Range(2, 5);
+            tttt = Random.Range(0, 4);
+            worldGeneratorScript.NextWay();
+            // c is static, so the count is shared by all initiators; every third trigger adds
+            // petrol 20 ahead.
+            c++;
+            if (PlayerPrefs.GetInt("firsttimecollect") == 0)
+            {
+                GameObject.FindGameObjectWithTag("GameManager").GetComponent<GameManager>().pausesystem = true;
+                animcoins = GameObject.FindGameObjectWithTag("help").GetComponent<Animator>();
+                // timeScale 0 freezes play while the first-collect help panel shows.
+                Time.timeScale = 0;
+                animcoins.Play("pausepanelcome");
+            }
+            if (c == 3)
+            {
+                Instantiate(petrol, new Vector3(petrolpos[tttt], 0f, transform.position.z + 20f), Quaternion.identity);
+                c = 0;
+            }
+            Instantiate(coinsGameOb, new Vector3(petrolpos[tttt], 0.23f, transform.position.z + 13), Quaternion.identity);
+            Instantiate(car[tt], new Vector3(petrolpos[tttt], 0.28f, transform.position.z + 20), Quaternion.identity);
+            // One in four chance of an extra car 9 behind.
+            int ads = Random.Range(0, 4);
+            if (ads == 2)
+            {
+                Instantiate(carwith[ttt], new Vector3(petrolpos[tttt], 0.28f, transform.position.z - 9f), Quaternion.identity);
+            }
+            // One in four: a pair at 20 ahead and 9 behind; otherwise a single car 24 ahead.
+            int r2 = Random.Range(0, 4);
+            if (r2 == 1)
+            {
+                Instantiate(carwith[tt], new Vector3(cartrafficpos[tt], 0.28f, transform.position.z + 20f), Quaternion.identity);
+                Instantiate(carwith[ttt], new Vector3(cartrafficpos[tt], 0.28f, transform.position.z - 9f), Quaternion.identity);
+            }
+            else
+                Instantiate(carwith[tt], new Vector3(cartrafficpos[tt], 0.28f, transform.position.z + 24f), Quaternion.identity);
+        }
+    }
+}

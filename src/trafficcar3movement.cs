@@ -1,0 +1,42 @@
+using UnityEngine;
+
+public class trafficcar3movement : MonoBehaviour
+{
+   
+    public GameObject Destro;
+    private bool allow;
+    float dir = 0.05f;
+    // Use this for initialization
+    void Start()
+    {
+        
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+           
+    }
+    void FixedUpdate()
+    {
+       
+        
+        transform.position = new Vector3(transform.position.x , transform.position.y,transform.position.z + dir);
+    }
+    void OnTriggerEnter(Collider other)
+    {
+        if (other.tag == "car")
+        {
+            // Destroy is deferred to frame end, so the wreck below still spawns at this pose;
+            // allow keeps it to one.
+            Destroy(gameObject);
+            if (allow != true)
+            {
+                Instantiate(Destro, transform.position, transform.rotation);
+                allow = true;
+            }
+            dir = 0f;
+        }
+    }
+
+}

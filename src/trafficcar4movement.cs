@@ -1,0 +1,41 @@
+using UnityEngine;
+
+public class trafficcar4movement : MonoBehaviour
+{
+    public GameObject Destro;
+    private bool allow;
+    float dir = 0.07f;
+    // Use this for initialization
+    void Start()
+    {
+        
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+
+
+    }
+    void FixedUpdate()
+    {
+
+
+        transform.position = new Vector3(transform.position.x, transform.position.y, transform.position.z + dir);
+    }
+    void OnTriggerEnter(Collider other)
+    {
+        if (other.tag == "car")
+        {
+            // Destroy takes effect after this frame, so Destro spawns at the current pose; allow
+            // limits it to one.
+            Destroy(gameObject);
+            if (allow != true)
+            {
+                Instantiate(Destro, transform.position, transform.rotation);
+                allow = true;
+            }
+            dir = 0f;
+        }
+    }
+}
