@@ -523,7 +523,10 @@ public class GameManager : MonoBehaviour {
 	}
 	public void HelpButton()
 	{
-
+		pausesystem=true;
+		animcoins = GameObject.FindGameObjectWithTag("help").GetComponent<Animator>();
+		animcoins.Play("pausepanelcome");
+		Time.timeScale=0f;
 	}
 
 	/// <summary>
@@ -715,6 +718,7 @@ public class GameManager : MonoBehaviour {
 			
 		}
 		Time.timeScale=1f;
+		pausesystem=false;
     	petrolbuyAnim.Play("pausepanelgo");
     	// Clearing "low" lets Update hide the low-fuel overlay and mute the alert on the next
     	// frame.
@@ -725,8 +729,7 @@ public class GameManager : MonoBehaviour {
     {
     	petrolbuyAnim.Play("pausepanelgo");
     	Time.timeScale=1;
-		// Unlike YesPetrol, this also clears pausesystem, so backgrounding afterwards pauses the
-		// game again.
+		// As in YesPetrol, clearing pausesystem lets backgrounding afterwards pause the game again.
 		pausesystem=false;
     	switch(PlayerPrefs.GetInt("carselect"))
 		{

@@ -34,9 +34,16 @@ public class detectmachine2 : MonoBehaviour {
 			StartCoroutine (count());
 		}
 
-		// Only the cop car tag honks here; horn needs at least three clips.
+		// The cop car and the player's car make it honk; horn needs at least three clips.
 		if (other.tag == "copcar" && touchsomeone == false) {
 			
+			touchsomeone = true;
+			move.checkEnvironment();
+			StartCoroutine (count());
+			audiotr.PlayOneShot (horn [Random.Range (0, 3)]);
+		}
+		if (other.tag == "car" && touchsomeone == false) {
+
 			touchsomeone = true;
 			move.checkEnvironment();
 			StartCoroutine (count());

@@ -93,14 +93,14 @@ public class splashScript : MonoBehaviour {
         // distance.
         if (PlayGamesPlatform.Instance.IsAuthenticated())
         {
-            Social.ReportScore(PlayerPrefs.GetInt("highestdist"), "YOUR_LEADERBOARD_ID", (bool success) => {});
+            Social.ReportScore(PlayerPrefs.GetInt("highestdist"), "LEADERBOARD_ID_DISTANCE", (bool success) => {});
             
         }
         else
         {
             PlayGamesPlatform.Activate();
             Social.localUser.Authenticate((bool success) => { });
-            Social.ReportScore(PlayerPrefs.GetInt("highestdist"), "YOUR_LEADERBOARD_ID", (bool success) => { });
+            Social.ReportScore(PlayerPrefs.GetInt("highestdist"), "LEADERBOARD_ID_DISTANCE", (bool success) => { });
       
         }
         
