@@ -135,8 +135,9 @@ public static class Scenes
     }
 
     /// <summary>
-    /// A road piece 20 long from its start: the Initiatorscript trigger across the road at the
-    /// start, water beyond x -2.3 and 3 on each side, trees beyond the water.
+    /// A road piece: the Initiatorscript trigger across the road at its start, water beyond x -2.3
+    /// and 3 on each side, trees beyond the water. Water and trees run from 2.5 before the start
+    /// (where the car starts) to 2.5 before the next piece.
     /// </summary>
     static GameObject Way(GameObject[] car, GameObject[] carwith, GameObject coin, GameObject petrol, float z)
     {
@@ -147,10 +148,10 @@ public static class Scenes
         initiator.carwith = carwith;
         initiator.coinsGameOb = coin;
         initiator.petrol = petrol;
-        Box("WaterLeft", "water", way, new Vector3(-3.6f, 0, 10), new Vector3(2, 4, 20));
-        Box("WaterRight", "water", way, new Vector3(4.3f, 0, 10), new Vector3(2, 4, 20));
-        Box("TreeLeft", "enemytree", way, new Vector3(-5.5f, 0, 10), new Vector3(1, 4, 20));
-        Box("TreeRight", "enemytree", way, new Vector3(6.2f, 0, 10), new Vector3(1, 4, 20));
+        Box("WaterLeft", "water", way, new Vector3(-3.6f, 0, 7.5f), new Vector3(2, 4, 20));
+        Box("WaterRight", "water", way, new Vector3(4.3f, 0, 7.5f), new Vector3(2, 4, 20));
+        Box("TreeLeft", "enemytree", way, new Vector3(-5.5f, 0, 7.5f), new Vector3(1, 4, 20));
+        Box("TreeRight", "enemytree", way, new Vector3(6.2f, 0, 7.5f), new Vector3(1, 4, 20));
         return way;
     }
 
