@@ -28,7 +28,7 @@ public class JobTests
         Assert.DoesNotContain("scene loaded", Play.Run("wait 3.6"));
         Assert.True(PlayGamesPlatform.Instance.IsAuthenticated());
         Assert.Contains("scene loaded: level", Play.Run("wait 0.6"));
-        Assert.Contains("[LEADERBOARD_ID_DISTANCE, 120]", Play.Run("press Leaderboardbutton"));
+        Assert.Contains("leaderboard: [LEADERBOARD_ID_DISTANCE, 120]", Play.Output(Social.ShowLeaderboardUI));
 
         Play.Start(0, "firsttime=1 coins=7");
         Assert.Equal(7, PlayerPrefs.GetInt("coins"));

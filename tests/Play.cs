@@ -31,15 +31,20 @@ static class Play
     /// </summary>
     public static string Run(params string[] commands)
     {
+        return Output(() => Array.ForEach(commands, command => Commands.Run(command)));
+    }
+
+    /// <summary>
+    /// What the call printed.
+    /// </summary>
+    public static string Output(Action call)
+    {
         TextWriter console = Console.Out;
         var output = new StringWriter();
         Console.SetOut(output);
         try
         {
-            foreach (string command in commands)
-            {
-                Commands.Run(command);
-            }
+            call();
         }
         finally
         {
