@@ -72,28 +72,23 @@ public class RuleTests
         Assert.True(Play.Named("Blast")[0].activeSelf);
     }
 
-    [Fact]
-    public void ATreeEndsTheRunOfAnArmouredCarAtOnce()
-    {
-        Play.Start(1, "firsttimecollect=1 carselect=16");
-        Play.Run("press TapToContinue");
-        Object.Instantiate(Play.Named("TreeRight")[0], Play.Car.transform.position, Quaternion.identity);
-        Play.Run("wait 0.1");
-        Assert.Equal(0, Speed());
-        Assert.True(Play.Named("Blast")[0].activeSelf);
-    }
-
+    /// <summary>
+    /// Row 18 is a car that survives three traffic hits, yet a tree ends its run.
+    /// </summary>
     [Theory]
     [InlineData(0, 1f)]
     [InlineData(9, 0.3f)]
     [InlineData(17, 0.3f)]
     [InlineData(18, 0.3f)]
-    public void TheGameOverMenuComesAfterTheFamilysDelay(int carIndex, float delay)
+    public void ATreeEndsTheRunAtOnceAndTheMenuComesAfterTheFamilysDelay(int carIndex, float delay)
     {
         Play.Start(1, "firsttimecollect=1 carselect=" + carIndex);
         Play.Run("press TapToContinue");
         Object.Instantiate(Play.Named("TreeRight")[0], Play.Car.transform.position, Quaternion.identity);
-        Play.Run("wait " + (delay - 0.1f));
+        Play.Run("wait 0.05");
+        Assert.Equal(0, Speed());
+        Assert.True(Play.Named("Blast")[0].activeSelf);
+        Play.Run("wait " + (delay - 0.15f));
         Assert.Null(Play.State("MenuPanel"));
         Play.Run("wait 0.2");
         Assert.Equal("menupagecome", Play.State("MenuPanel"));
