@@ -94,8 +94,8 @@ public static class Commands
     }
 
     /// <summary>
-    /// Prints the scene's texts, sliders, panels and animators by object name, then the clock,
-    /// the audio, the car and the PlayerPrefs.
+    /// Prints the scene's texts, sliders, images, panels and animators by object name, then the
+    /// clock, the audio, the car and the PlayerPrefs.
     /// </summary>
     static void Show()
     {
@@ -111,6 +111,10 @@ public static class Commands
                 else if (component is Slider slider)
                 {
                     Console.WriteLine("slider " + name + ": " + slider.value.ToString("0.00", CultureInfo.InvariantCulture));
+                }
+                else if (component is Image image)
+                {
+                    Console.WriteLine("image " + name + ": " + image.overrideSprite?.name);
                 }
                 else if (component is CanvasGroup canvas)
                 {

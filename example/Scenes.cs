@@ -202,11 +202,14 @@ public static class Scenes
         shop.CarNameText = Make("CarName").AddComponent<Text>();
         shop.CarNameText.text = "Blue Wrangler";
         shop.sliderSpeed = Make("SpeedBar").AddComponent<Slider>();
+        shop.sliderSpeed.value = 0.4f;
         shop.sliderAcc = Make("AccelerationBar").AddComponent<Slider>();
+        shop.sliderAcc.value = 0.5f;
         shop.sliderStrength = Make("StrengthBar").AddComponent<Slider>();
+        shop.sliderStrength.value = 0.2f;
         shop.coinText = Make("ShopCoinsText").AddComponent<Text>();
         shop.lowAnim = Make("LowBalance").AddComponent<Animator>();
-        shop.swipeImage = Make("SwipeHint");
+        shop.swipeImage = Make("SwipeHint").AddComponent<Image>().gameObject;
         shop.carinfo = Make("CarInfo").AddComponent<Text>();
     }
 

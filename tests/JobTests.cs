@@ -303,6 +303,7 @@ public class JobTests
         Play.Start(2, "coins=300");
         Assert.True(Play.Named("SwipeHint")[0].activeSelf);
         Assert.Equal("300", Play.Text("ShopCoinsText"));
+        Assert.Equal(new[] { 0.4f, 0.5f, 0.2f }, new[] { "SpeedBar", "AccelerationBar", "StrengthBar" }.Select(bar => Play.Named(bar)[0].GetComponent<Slider>().value));
         Play.Run("swipe right", "tap");
         Assert.Equal("Blue Wrangler", Play.Text("CarName"));
         Assert.True(Play.Named("SwipeHint")[0].activeSelf);
