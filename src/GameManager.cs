@@ -184,13 +184,12 @@ public class GameManager : MonoBehaviour {
 		}
 		else
 		{
-			// Authenticate only gets an empty callback and the reports follow right away, so the
-			// first press may act before sign-in has finished.
+			// The reports and the achievements UI wait for sign-in to finish.
 			PlayGamesPlatform.Activate ();
 			Social.localUser.Authenticate ((bool success) => {
-            	});
 			AchievementGame();
 			Social.ShowAchievementsUI();
+            	});
 		}
 
 		
@@ -208,10 +207,10 @@ public class GameManager : MonoBehaviour {
 		{
 			PlayGamesPlatform.Activate ();
 			Social.localUser.Authenticate ((bool success) => {
-            	});
 			Social.ReportScore (PlayerPrefs.GetInt("highestdist"), "LEADERBOARD_ID_DISTANCE",(bool success) => {
 		});
 			Social.ShowLeaderboardUI ();
+            	});
 		}
 	}
 

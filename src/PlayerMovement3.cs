@@ -571,7 +571,7 @@ public class PlayerMovement3 : MonoBehaviour {
 			
 			left.transform.localPosition = new Vector3 (left.transform.localPosition.x, -4, left.transform.localPosition.z);
 
-			while (Time.realtimeSinceStartup < waitTime1) {
+			while (Time.realtimeSinceStartup < waitTime) {
 				yield return 0;
 			}
 

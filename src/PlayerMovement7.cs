@@ -442,7 +442,7 @@ public class PlayerMovement7 : MonoBehaviour {
 
 	/// <summary>
 	/// The run ends only if play was still allowed when this started. It saves the run distance for
-	/// the game manager, then calls GameOver after the 0.3 s real-time effect.
+	/// the game manager, then calls GameOver 1 s after the 0.3 s real-time effect began.
 	/// </summary>
 	IEnumerator count(){
 		if (allowtoplay == true) {
@@ -458,6 +458,9 @@ public class PlayerMovement7 : MonoBehaviour {
 			
 			left.transform.localPosition = new Vector3 (left.transform.localPosition.x, -4f, left.transform.localPosition.z);
 			
+			while (Time.realtimeSinceStartup < waitTime) {
+				yield return 0;
+			}
 			audioCar.volume = 0.1f;
 			PlayerPrefs.SetInt ("tempdist", dist);
 

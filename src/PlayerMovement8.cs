@@ -489,8 +489,8 @@ public class PlayerMovement8 : MonoBehaviour {
     }
 
 	/// <summary>
-	/// Game-over sequence: shows the markers for 0.3 s of real time, then stores the run distance
-	/// and calls GameOver. Real time is used so it still runs when timeScale is 0. Does nothing if
+	/// Game-over sequence: shows the markers for 0.3 s of real time, waits until 1 s has passed, then
+	/// stores the run distance and calls GameOver. Real time is used so it still runs when timeScale is 0. Does nothing if
 	/// play already stopped.
 	/// </summary>
 	IEnumerator count()
@@ -505,7 +505,7 @@ public class PlayerMovement8 : MonoBehaviour {
 			}
 			right.transform.localPosition = new Vector3 (right.transform.localPosition.x, -4f, right.transform.localPosition.z);
 			left.transform.localPosition = new Vector3 (left.transform.localPosition.x, -4f, left.transform.localPosition.z);
-			while (Time.realtimeSinceStartup < waitTime1) {
+			while (Time.realtimeSinceStartup < waitTime) {
 
 				yield return 0;
 			}

@@ -47,7 +47,7 @@ public class Initiatorscript : MonoBehaviour
             tttt = Random.Range(0, 4);
             worldGeneratorScript.NextWay();
             // c is static, so the count is shared by all initiators; every third trigger adds
-            // petrol 20 ahead.
+            // petrol 18 ahead, between the coin and the car, as Start lays out the first-run help.
             c++;
             if (PlayerPrefs.GetInt("firsttimecollect") == 0)
             {
@@ -59,7 +59,7 @@ public class Initiatorscript : MonoBehaviour
             }
             if (c == 3)
             {
-                Instantiate(petrol, new Vector3(petrolpos[tttt], 0f, transform.position.z + 20f), Quaternion.identity);
+                Instantiate(petrol, new Vector3(petrolpos[tttt], 0f, transform.position.z + 18f), Quaternion.identity);
                 c = 0;
             }
             Instantiate(coinsGameOb, new Vector3(petrolpos[tttt], 0.23f, transform.position.z + 13), Quaternion.identity);
@@ -70,9 +70,10 @@ public class Initiatorscript : MonoBehaviour
             {
                 Instantiate(carwith[ttt], new Vector3(petrolpos[tttt], 0.28f, transform.position.z - 9f), Quaternion.identity);
             }
-            // One in four: a pair at 20 ahead and 9 behind; otherwise a single car 24 ahead.
+            // One in four: a pair at 20 ahead and 9 behind, unless the car above holds that lane;
+            // otherwise a single car 24 ahead.
             int r2 = Random.Range(0, 4);
-            if (r2 == 1)
+            if (r2 == 1 && cartrafficpos[tt] != petrolpos[tttt])
             {
                 Instantiate(carwith[tt], new Vector3(cartrafficpos[tt], 0.28f, transform.position.z + 20f), Quaternion.identity);
                 Instantiate(carwith[ttt], new Vector3(cartrafficpos[tt], 0.28f, transform.position.z - 9f), Quaternion.identity);

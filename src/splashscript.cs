@@ -90,7 +90,7 @@ public class splashScript : MonoBehaviour {
         }
 
         // Activate runs only when not already signed in; both paths report the stored best
-        // distance.
+        // distance, the second once sign-in has finished.
         if (PlayGamesPlatform.Instance.IsAuthenticated())
         {
             Social.ReportScore(PlayerPrefs.GetInt("highestdist"), "LEADERBOARD_ID_DISTANCE", (bool success) => {});
@@ -99,8 +99,9 @@ public class splashScript : MonoBehaviour {
         else
         {
             PlayGamesPlatform.Activate();
-            Social.localUser.Authenticate((bool success) => { });
+            Social.localUser.Authenticate((bool success) => {
             Social.ReportScore(PlayerPrefs.GetInt("highestdist"), "LEADERBOARD_ID_DISTANCE", (bool success) => { });
+            });
       
         }
         

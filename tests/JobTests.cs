@@ -73,7 +73,7 @@ public class JobTests
     [Fact]
     public void TheRoadGrowsAheadAndTheDestroyerClearsItBehind()
     {
-        Play.Start(1, "firsttimecollect=1", seed: 3);
+        Play.Start(1, "firsttimecollect=1", seed: 9);
         Play.Run("press TapToContinue", "wait 1.2");
         Assert.Equal(new[] { 0f, 20f, 40f }, Play.Named("Way").Select(way => way.transform.position.z));
         Assert.Contains(Play.Named("Coin"), coin => coin.transform.position.z == 13);
@@ -86,7 +86,10 @@ public class JobTests
         Assert.True(Play.Find<GameManager>().player0.allowtoplay);
         Assert.Equal(Play.Car.transform.position.z - 22.5f, Play.Named("Destroyer")[0].transform.position.z, 0);
         Assert.DoesNotContain(Play.Named("Way"), way => way.transform.position.z == 0);
-        Assert.Equal(60, GameObject.FindGameObjectWithTag("petrol").transform.position.z);
+        Assert.Equal(58, GameObject.FindGameObjectWithTag("petrol").transform.position.z);
+        // No two traffic cars were spawned on the same spot.
+        Vector3[] traffic = EngineHost.SceneObjects.Where(car => car.name.StartsWith("Traffic")).Select(car => car.transform.position).ToArray();
+        Assert.Equal(traffic.Length, traffic.Distinct().Count());
     }
 
     [Fact]
@@ -170,7 +173,7 @@ public class JobTests
         Play.Car.transform.position = new Vector3(0, 0, 1231.5f);
         Play.Run("wait 0.1");
         UnityEngine.Object.Instantiate(Play.Named("TreeLeft")[0], Play.Car.transform.position, Quaternion.identity);
-        string output = Play.Run("wait 1");
+        string output = Play.Run("wait 1.6");
         Assert.Equal("246", Play.Text("BonusText"));
         Assert.Equal(346, PlayerPrefs.GetInt("coins"));
         Assert.Equal("346", Play.Text("MenuCoinsText"));

@@ -73,14 +73,15 @@ public class RuleTests
     }
 
     /// <summary>
-    /// Row 18 is a car that survives three traffic hits, yet a tree ends its run.
+    /// Row 18 is a car that survives three traffic hits, yet a tree ends its run. Every family waits
+    /// the same second before the menu.
     /// </summary>
     [Theory]
-    [InlineData(0, 1f)]
-    [InlineData(9, 0.3f)]
-    [InlineData(17, 0.3f)]
-    [InlineData(18, 0.3f)]
-    public void ATreeEndsTheRunAtOnceAndTheMenuComesAfterTheFamilysDelay(int carIndex, float delay)
+    [InlineData(0)]
+    [InlineData(9)]
+    [InlineData(17)]
+    [InlineData(18)]
+    public void ATreeEndsTheRunAtOnceAndTheMenuComesOneSecondLater(int carIndex)
     {
         Play.Start(1, "firsttimecollect=1 carselect=" + carIndex);
         Play.Run("press TapToContinue");
@@ -88,7 +89,7 @@ public class RuleTests
         Play.Run("wait 0.05");
         Assert.Equal(0, Speed());
         Assert.True(Play.Named("Blast")[0].activeSelf);
-        Play.Run("wait " + (delay - 0.15f));
+        Play.Run("wait 0.85");
         Assert.Null(Play.State("MenuPanel"));
         Play.Run("wait 0.2");
         Assert.Equal("menupagecome", Play.State("MenuPanel"));
