@@ -490,8 +490,8 @@ public class PlayerMovement8 : MonoBehaviour {
 
 	/// <summary>
 	/// Game-over sequence: shows the markers for 0.3 s of real time, waits until 1 s has passed, then
-	/// stores the run distance and calls GameOver. Real time is used so it still runs when timeScale is 0. Does nothing if
-	/// play already stopped.
+	/// stores the run distance and calls GameOver. Real time is used so it still runs when timeScale
+	/// is 0. Does nothing if play already stopped.
 	/// </summary>
 	IEnumerator count()
 	{

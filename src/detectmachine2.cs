@@ -35,15 +35,8 @@ public class detectmachine2 : MonoBehaviour {
 		}
 
 		// The cop car and the player's car make it honk; horn needs at least three clips.
-		if (other.tag == "copcar" && touchsomeone == false) {
+		if ((other.tag == "copcar" || other.tag == "car") && touchsomeone == false) {
 			
-			touchsomeone = true;
-			move.checkEnvironment();
-			StartCoroutine (count());
-			audiotr.PlayOneShot (horn [Random.Range (0, 3)]);
-		}
-		if (other.tag == "car" && touchsomeone == false) {
-
 			touchsomeone = true;
 			move.checkEnvironment();
 			StartCoroutine (count());
