@@ -18,7 +18,7 @@ public static class Scenes
         EngineHost.Reset();
         Social.Reset();
         AdmofiAndroid.Reset();
-        Initiatorscript.c = 0;
+        Initiatorscript.triggerCount = 0;
         EngineHost.AddScene("splash", BuildSplash);
         EngineHost.AddScene("level", BuildLevel);
         EngineHost.AddScene("shop", BuildShop);

@@ -54,9 +54,9 @@ public class PlayerMovement1 : MonoBehaviour
         -0.7f,0f
 };
     public Animator fuelanim;
-    int tt;
-    int ttt;
-    int tttt;
+    int trafficIndex;
+    int rearCarIndex;
+    int laneIndex;
     int dist;
     public AudioClip coinscolect;
     public AudioClip petrolpickup;
@@ -90,9 +90,9 @@ public class PlayerMovement1 : MonoBehaviour
         audioskidsource.volume = 0.2f;
         CoinsText.text = "" + PlayerPrefs.GetInt("coins");
 
-        tt = UnityEngine.Random.Range(0, 2);
-        ttt = UnityEngine.Random.Range(2, 5);
-        tttt = UnityEngine.Random.Range(0, 4);
+        trafficIndex = UnityEngine.Random.Range(0, 2);
+        rearCarIndex = UnityEngine.Random.Range(2, 5);
+        laneIndex = UnityEngine.Random.Range(0, 4);
 
         fuelanim = GameObject.FindGameObjectWithTag("petrolmeter").GetComponent<Animator>();
         fuelanim.SetBool("low", false);

@@ -74,10 +74,11 @@ public class PlayerMovement2 : MonoBehaviour
        
         CoinsText.text = "" + PlayerPrefs.GetInt("coins");
         
-        // tt, ttt and tttt are set here but are not read anywhere in this class.
-        tt = Random.Range(0, 2);
-        ttt = Random.Range(2, 5);
-        tttt = Random.Range(0, 4);
+        // trafficIndex, rearCarIndex and laneIndex are set here but are not read anywhere in this
+        // class.
+        trafficIndex = Random.Range(0, 2);
+        rearCarIndex = Random.Range(2, 5);
+        laneIndex = Random.Range(0, 4);
         fuelanim = GameObject.FindGameObjectWithTag("petrolmeter").GetComponent<Animator>();
         fuelanim.SetBool("low", false);
        
@@ -483,7 +484,7 @@ public class PlayerMovement2 : MonoBehaviour
         }
         
     }
-    int tt, ttt, tttt;
+    int trafficIndex, rearCarIndex, laneIndex;
     /// <summary>
     /// Like count1, but it also resets the gear display and the engine pitch to gear 1, to match
     /// speed 2 set by the caller.

@@ -83,9 +83,9 @@ public class PlayerMovement3 : MonoBehaviour {
 
 	public Animator fuelanim;
 
-	private int tt;
-	private int ttt;
-	private int tttt;
+	private int trafficIndex;
+	private int rearCarIndex;
+	private int laneIndex;
 
 	public AudioClip coinscolect;
 
@@ -115,9 +115,9 @@ public class PlayerMovement3 : MonoBehaviour {
 		audioCar.volume=0.5f;
 		audioskidsource.volume=0.2f;
 		CoinsText.text=string.Empty+PlayerPrefs.GetInt("coins");
-		tt=Random.Range(0,2);
-		ttt=Random.Range(2,5);
-		tttt=Random.Range(0,4);
+		trafficIndex=Random.Range(0,2);
+		rearCarIndex=Random.Range(2,5);
+		laneIndex=Random.Range(0,4);
 		fuelanim=GameObject.FindGameObjectWithTag("petrolmeter").GetComponent<Animator>();
 		fuelanim.SetBool("low",false);
 

@@ -48,9 +48,9 @@ public class PlayerMovement4 : MonoBehaviour
     public float p = 35;
     public GameObject petrol;
     private int dodge = 0;
-    private int tt;
-    private int ttt;
-    private int tttt;
+    private int trafficIndex;
+    private int rearCarIndex;
+    private int laneIndex;
     public Animator fuelanim;
 
     private int dist;
@@ -90,9 +90,9 @@ public class PlayerMovement4 : MonoBehaviour
 
 
         // These random picks are stored but not read anywhere in this class.
-        tt = UnityEngine.Random.Range(0, 2);
-        ttt = UnityEngine.Random.Range(2, 5);
-        tttt = UnityEngine.Random.Range(0, 4);
+        trafficIndex = UnityEngine.Random.Range(0, 2);
+        rearCarIndex = UnityEngine.Random.Range(2, 5);
+        laneIndex = UnityEngine.Random.Range(0, 4);
 
         fuelanim = GameObject.FindGameObjectWithTag("petrolmeter").GetComponent<Animator>();
         fuelanim.SetBool("low", false);

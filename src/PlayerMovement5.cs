@@ -80,11 +80,11 @@ public class PlayerMovement5 : MonoBehaviour {
 
 	private int dodge;
 
-	private int tt;
+	private int trafficIndex;
 
-	private int ttt;
+	private int rearCarIndex;
 
-	private int tttt;
+	private int laneIndex;
 
 	private int dist;
 
@@ -140,11 +140,11 @@ public class PlayerMovement5 : MonoBehaviour {
 
 		CoinsText.text = "" + PlayerPrefs.GetInt ("coins");
 
-		tt = Random.Range (0, 2);
+		trafficIndex = Random.Range (0, 2);
 
-		ttt = Random.Range (2, 5);
+		rearCarIndex = Random.Range (2, 5);
 
-		tttt = Random.Range (0, 4);
+		laneIndex = Random.Range (0, 4);
 
 		fuelanim = GameObject.FindGameObjectWithTag ("petrolmeter").GetComponent<Animator> ();
 		fuelanim.SetBool ("low", false);

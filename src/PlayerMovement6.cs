@@ -76,9 +76,9 @@ public class PlayerMovement6 : MonoBehaviour {
 		audioskidsource.volume = 0.2f;
 		CoinsText.text = "" + PlayerPrefs.GetInt ("coins");
 
-		tt = Random.Range (0,2);
-		ttt = Random.Range (2,5);
-		tttt = Random.Range (0,4);
+		trafficIndex = Random.Range (0,2);
+		rearCarIndex = Random.Range (2,5);
+		laneIndex = Random.Range (0,4);
 
 		fuelanim = GameObject.FindGameObjectWithTag ("petrolmeter").GetComponent<Animator> ();
 		fuelanim.SetBool ("low",false);
@@ -264,9 +264,9 @@ public class PlayerMovement6 : MonoBehaviour {
 	}
 
 	private int dodge;
-	private int tt ;
-	private int ttt;
-	private int tttt;
+	private int trafficIndex ;
+	private int rearCarIndex;
+	private int laneIndex;
 	private int dist;
 	public AudioClip coinscolect;
 	public AudioClip petrolpickup;

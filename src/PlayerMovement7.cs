@@ -45,9 +45,9 @@ public class PlayerMovement7 : MonoBehaviour {
 	public Animator fuelanim;
 	// Use this for initialization
 	int dodge;
-	int tt;
-	int ttt;
-	int tttt;
+	int trafficIndex;
+	int rearCarIndex;
+	int laneIndex;
 	void Start () {
 		dodge = 0;
 
@@ -74,11 +74,11 @@ public class PlayerMovement7 : MonoBehaviour {
 
 		CoinsText.text = "" + PlayerPrefs.GetInt ("coins");
 
-		tt = UnityEngine.Random.Range (0,2);
+		trafficIndex = UnityEngine.Random.Range (0,2);
 
-		ttt = UnityEngine.Random.Range (2,5);
+		rearCarIndex = UnityEngine.Random.Range (2,5);
 
-		tttt = UnityEngine.Random.Range (0,4);
+		laneIndex = UnityEngine.Random.Range (0,4);
 		fuelanim=GameObject.FindGameObjectWithTag ("petrolmeter").GetComponent<Animator> ();
 		fuelanim.SetBool ("low", false);
 	}

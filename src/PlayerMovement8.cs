@@ -60,9 +60,9 @@ public class PlayerMovement8 : MonoBehaviour {
 	public GameObject petrol;
 	public Animator fuelanim;
 	int dodge;
-	int tt;
-	int ttt;
-	int tttt;
+	int trafficIndex;
+	int rearCarIndex;
+	int laneIndex;
 	int dist;
 
 	public AudioClip coinscolect;
@@ -101,9 +101,9 @@ public class PlayerMovement8 : MonoBehaviour {
 
 		CoinsText.text = "" + PlayerPrefs.GetInt ("coins");
 		
-		tt = Random.Range (0, 2);
-		ttt = Random.Range (2, 5);
-		tttt = Random.Range (0, 4);
+		trafficIndex = Random.Range (0, 2);
+		rearCarIndex = Random.Range (2, 5);
+		laneIndex = Random.Range (0, 4);
 
 		fuelanim = GameObject.FindGameObjectWithTag ("petrolmeter").GetComponent<Animator>();
 		fuelanim.SetBool ("low",false);

@@ -8,10 +8,10 @@ public class Initiatorscript : MonoBehaviour
     public GameObject[] carwith;
     public GameObject coinsGameOb;
     public GameObject petrol;
-    int tt;
-    int ttt;
-    int tttt;
-    public static int c;
+    int trafficIndex;
+    int rearCarIndex;
+    int laneIndex;
+    public static int triggerCount;
     Animator animcoins;
     Animator animpetrol;
     public GameManager gam;
@@ -40,15 +40,15 @@ public class Initiatorscript : MonoBehaviour
         if (other.tag == "car")
         {
 
-            // Integer Range excludes the max: tt 0-1, ttt 2-4, tttt 0-3, matching cartrafficpos,
-            // carwith and petrolpos sizes.
-            tt = Random.Range(0, 2);
-            ttt = Random.Range(2, 5);
-            tttt = Random.Range(0, 4);
+            // Integer Range excludes the max: trafficIndex 0-1, rearCarIndex 2-4, laneIndex 0-3,
+            // matching cartrafficpos, carwith and petrolpos sizes.
+            trafficIndex = Random.Range(0, 2);
+            rearCarIndex = Random.Range(2, 5);
+            laneIndex = Random.Range(0, 4);
             worldGeneratorScript.NextWay();
-            // c is static, so the count is shared by all initiators; every third trigger adds
+            // triggerCount is static, so it is shared by all initiators; every third trigger adds
             // petrol 18 ahead, between the coin and the car, as Start lays out the first-run help.
-            c++;
+            triggerCount++;
             if (PlayerPrefs.GetInt("firsttimecollect") == 0)
             {
                 GameObject.FindGameObjectWithTag("GameManager").GetComponent<GameManager>().pausesystem = true;
@@ -57,29 +57,29 @@ public class Initiatorscript : MonoBehaviour
                 Time.timeScale = 0;
                 animcoins.Play("pausepanelcome");
             }
-            if (c == 3)
+            if (triggerCount == 3)
             {
-                Instantiate(petrol, new Vector3(petrolpos[tttt], 0f, transform.position.z + 18f), Quaternion.identity);
-                c = 0;
+                Instantiate(petrol, new Vector3(petrolpos[laneIndex], 0f, transform.position.z + 18f), Quaternion.identity);
+                triggerCount = 0;
             }
-            Instantiate(coinsGameOb, new Vector3(petrolpos[tttt], 0.23f, transform.position.z + 13), Quaternion.identity);
-            Instantiate(car[tt], new Vector3(petrolpos[tttt], 0.28f, transform.position.z + 20), Quaternion.identity);
+            Instantiate(coinsGameOb, new Vector3(petrolpos[laneIndex], 0.23f, transform.position.z + 13), Quaternion.identity);
+            Instantiate(car[trafficIndex], new Vector3(petrolpos[laneIndex], 0.28f, transform.position.z + 20), Quaternion.identity);
             // One in four chance of an extra car 9 behind.
-            int ads = Random.Range(0, 4);
-            if (ads == 2)
+            int rearCarRoll = Random.Range(0, 4);
+            if (rearCarRoll == 2)
             {
-                Instantiate(carwith[ttt], new Vector3(petrolpos[tttt], 0.28f, transform.position.z - 9f), Quaternion.identity);
+                Instantiate(carwith[rearCarIndex], new Vector3(petrolpos[laneIndex], 0.28f, transform.position.z - 9f), Quaternion.identity);
             }
             // One in four: a pair at 20 ahead and 9 behind, unless the car above holds that lane;
             // otherwise a single car 24 ahead.
-            int r2 = Random.Range(0, 4);
-            if (r2 == 1 && cartrafficpos[tt] != petrolpos[tttt])
+            int pairRoll = Random.Range(0, 4);
+            if (pairRoll == 1 && cartrafficpos[trafficIndex] != petrolpos[laneIndex])
             {
-                Instantiate(carwith[tt], new Vector3(cartrafficpos[tt], 0.28f, transform.position.z + 20f), Quaternion.identity);
-                Instantiate(carwith[ttt], new Vector3(cartrafficpos[tt], 0.28f, transform.position.z - 9f), Quaternion.identity);
+                Instantiate(carwith[trafficIndex], new Vector3(cartrafficpos[trafficIndex], 0.28f, transform.position.z + 20f), Quaternion.identity);
+                Instantiate(carwith[rearCarIndex], new Vector3(cartrafficpos[trafficIndex], 0.28f, transform.position.z - 9f), Quaternion.identity);
             }
             else
-                Instantiate(carwith[tt], new Vector3(cartrafficpos[tt], 0.28f, transform.position.z + 24f), Quaternion.identity);
+                Instantiate(carwith[trafficIndex], new Vector3(cartrafficpos[trafficIndex], 0.28f, transform.position.z + 24f), Quaternion.identity);
         }
     }
 }
