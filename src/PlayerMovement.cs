@@ -133,16 +133,12 @@ CoinsText.text = "" + PlayerPrefs.GetInt("coins");
 				
 				case TouchPhase.Ended:
 					
-					Vector3 startP = new Vector3 (touch.position.x, 0, 0);		
-					Vector3 startP1 = new Vector3 (startPos.x, 0, 0);
-					float x_delta = (startP - startP1).magnitude;
+					float x_delta = (new Vector3 (touch.position.x, 0, 0) - new Vector3 (startPos.x, 0, 0)).magnitude;
 					
 					
-					Vector3 startY = new Vector3 (0, touch.position.y, 0);		
-					Vector3 startY1 = new Vector3 (0,startPos.y, 0);
 					
 					
-					float y_delta = (startY - startY1).magnitude;
+					float y_delta = (new Vector3 (0, touch.position.y, 0) - new Vector3 (0, startPos.y, 0)).magnitude;
 					
 					if (x_delta > y_delta) {
 						

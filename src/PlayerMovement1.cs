@@ -534,12 +534,12 @@ public class PlayerMovement1 : MonoBehaviour
             if (transform.position.x < -2.3f)
             {
                 float posx = (transform.position.x) - 0.6f;
-                GameObject instanceflash = Instantiate(water, new Vector3(posx, 0f, transform.position.z), Quaternion.AngleAxis(270f, Vector3.right)) as GameObject;
+                Instantiate(water, new Vector3(posx, 0f, transform.position.z), Quaternion.AngleAxis(270f, Vector3.right));
             }
             else
             {
                 float posx = (transform.position.x) + 0.6f;
-                GameObject instanceflash = Instantiate(water, new Vector3(posx, 0f, transform.position.z), Quaternion.AngleAxis(270f, Vector3.right)) as GameObject;
+                Instantiate(water, new Vector3(posx, 0f, transform.position.z), Quaternion.AngleAxis(270f, Vector3.right));
             }
 
             speed = 0f;

@@ -205,9 +205,9 @@ public class PlayerMovement3 : MonoBehaviour {
 						if (swipeDistHorizontal > minSwipeDistX) {
 
 
-							float temp = Mathf.Sign (touch.position.x - startPos.x); // Swipe in horizontal direction
+							float swipeValue = Mathf.Sign (touch.position.x - startPos.x); // Swipe in horizontal direction
 
-							if (temp > 0) {
+							if (swipeValue > 0) {
 
 								// Lane targets are not clamped; enough swipes one way carry the
 								// car past x -2.3 or 3.0, which FixedUpdate treats as leaving the
@@ -224,7 +224,7 @@ public class PlayerMovement3 : MonoBehaviour {
 
 								carAnim.Play("carturnright");
 							
-							} else if (temp < 0) {
+							} else if (swipeValue < 0) {
 
 								playerendposX=playerendposX-0.7f;
 
@@ -244,9 +244,9 @@ public class PlayerMovement3 : MonoBehaviour {
 
 						if (swipeDistVertical > minSwipeDistY) {
 
-							float tempv = Mathf.Sign (touch.position.y - startPos.y); // Swipe in vertical direction
+							float swipeValueY = Mathf.Sign (touch.position.y - startPos.y); // Swipe in vertical direction
 
-							if (tempv > 0) {
+							if (swipeValueY > 0) {
 
 
 								// The speed bands pick the next gear, so the speeds set here must
@@ -273,7 +273,7 @@ public class PlayerMovement3 : MonoBehaviour {
 
 
 
-							} else if (tempv < 0) {
+							} else if (swipeValueY < 0) {
 
 								if (speed > 8f && speed < 9.5f) {
 									speed = 7.5f;
@@ -524,15 +524,15 @@ public class PlayerMovement3 : MonoBehaviour {
 			// otherwise right.
 			if(transform.position.x<-2.3f)
 			{
-				var v =transform.position.x-0.6f;
+				var xpos =transform.position.x-0.6f;
 				
-				Instantiate(water,new Vector3(v,0,transform.position.z),Quaternion.AngleAxis(270f,Vector3.right));
+				Instantiate(water,new Vector3(xpos,0,transform.position.z),Quaternion.AngleAxis(270f,Vector3.right));
 				
 			}
 			else{
-				var v =transform.position.x+0.6f;
+				var xpos =transform.position.x+0.6f;
 				
-				Instantiate(water,new Vector3(v,0,transform.position.z),Quaternion.AngleAxis(270f,Vector3.right));
+				Instantiate(water,new Vector3(xpos,0,transform.position.z),Quaternion.AngleAxis(270f,Vector3.right));
 				
 				
 				

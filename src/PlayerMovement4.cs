@@ -492,15 +492,15 @@ public class PlayerMovement4 : MonoBehaviour
             // The splash is placed 0.6 further out on whichever side the car left the road.
             if (transform.position.x < -2.3f)
             {
-                float ddddd = transform.position.x - 0.6f;
+                float xpos = transform.position.x - 0.6f;
                 // A rotation of 270 degrees about x turns the splash prefab to match the water
                 // surface.
-                Instantiate(water, new Vector3(ddddd, 0, transform.position.z), Quaternion.AngleAxis(270, Vector3.right));
+                Instantiate(water, new Vector3(xpos, 0, transform.position.z), Quaternion.AngleAxis(270, Vector3.right));
             }
             else
             {
-                float ddddd = transform.position.x + 0.6f;
-                Instantiate(water, new Vector3(ddddd, 0, transform.position.z), Quaternion.AngleAxis(270, Vector3.right));
+                float xpos = transform.position.x + 0.6f;
+                Instantiate(water, new Vector3(xpos, 0, transform.position.z), Quaternion.AngleAxis(270, Vector3.right));
             }
 
             speed = 0;

@@ -472,13 +472,13 @@ public class PlayerMovement6 : MonoBehaviour {
 			// The splash is placed 0.6 units further out on the side the car left the road.
 			if(transform.position.x < -2.3f)
 			{
-				float j = transform.position.x - 0.6f;
-				Instantiate (water,new Vector3( j,0,transform.position.z),Quaternion.AngleAxis(270,Vector3.right));
+				float xpos = transform.position.x - 0.6f;
+				Instantiate (water,new Vector3( xpos,0,transform.position.z),Quaternion.AngleAxis(270,Vector3.right));
 			}
 			else
 			{
-				float j = transform.position.x + 0.6f;
-				Instantiate (water,new Vector3(j,0,transform.position.z),Quaternion.AngleAxis(270,Vector3.right));
+				float xpos = transform.position.x + 0.6f;
+				Instantiate (water,new Vector3(xpos,0,transform.position.z),Quaternion.AngleAxis(270,Vector3.right));
 			}
 
 

@@ -423,11 +423,11 @@ public class PlayerMovement7 : MonoBehaviour {
 			StartCoroutine (count ());
 			// The splash is placed 0.6 further out on whichever side the car left the road.
 			if (transform.position.x < -2.3f) {
-				float pp = transform.position.x-0.6f;
-				Instantiate (water, new Vector3 (pp, 0f, transform.position.z),Quaternion.AngleAxis(270f,Vector3.right));
+				float xpos = transform.position.x-0.6f;
+				Instantiate (water, new Vector3 (xpos, 0f, transform.position.z),Quaternion.AngleAxis(270f,Vector3.right));
 			} else {
-				float pp = transform.position.x+0.6f;
-				Instantiate (water, new Vector3 (pp, 0f, transform.position.z),Quaternion.AngleAxis(270f,Vector3.right));
+				float xpos = transform.position.x+0.6f;
+				Instantiate (water, new Vector3 (xpos, 0f, transform.position.z),Quaternion.AngleAxis(270f,Vector3.right));
 			}
 			speed = 0f;
 			allowtoplay = false;

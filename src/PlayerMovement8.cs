@@ -475,11 +475,11 @@ public class PlayerMovement8 : MonoBehaviour {
 		if (other.tag == "water") {
 			StartCoroutine (count ());
 			if (transform.position.x < -2.3f) {
-				float ddd = transform.position.x - 0.6f;
-				Instantiate (water, new Vector3 (ddd, 0, transform.position.z), Quaternion.AngleAxis (270, Vector3.right));
+				float xpos = transform.position.x - 0.6f;
+				Instantiate (water, new Vector3 (xpos, 0, transform.position.z), Quaternion.AngleAxis (270, Vector3.right));
 			} else {
-				float ddd = transform.position.x + 0.6f;
-				Instantiate (water, new Vector3 (ddd, 0, transform.position.z), Quaternion.AngleAxis (270, Vector3.right));
+				float xpos = transform.position.x + 0.6f;
+				Instantiate (water, new Vector3 (xpos, 0, transform.position.z), Quaternion.AngleAxis (270, Vector3.right));
 			}
 			speed = 0;
 			allowtoplay = false;
