@@ -30,7 +30,7 @@ public class GameManager : MonoBehaviour {
 	public CanvasGroup lowfuelcanvas;
 	public Advertisement ads;
 	public Animator animcoins;
-	int cc;
+	int helpPresses;
 	public Image helpImage;
 	public Sprite petrolhelpImage;
 	public Text bonusText;
@@ -815,11 +815,11 @@ public class GameManager : MonoBehaviour {
 
     public void OKhelp()
     {
-    	// cc counts presses in this scene. The first press closes the current help panel and
-    	// queues the fuel help page; any later press closes it for good and records
+    	// helpPresses counts presses in this scene. The first press closes the current help panel
+    	// and queues the fuel help page; any later press closes it for good and records
     	// "firsttimecollect" as 1.
-    	cc++;
-        if (cc==1)
+    	helpPresses++;
+        if (helpPresses==1)
         {
 
         // The help panel is looked up by tag on every press, so an object tagged "help" must exist
