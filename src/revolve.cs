@@ -4,14 +4,14 @@ using UnityEngine;
 /// Spins the object a little each physics step.
 /// </summary>
 public class revolve : MonoBehaviour {
-	float dir;
+	float angle;
 	void Start()
 	{
 	}
 	void FixedUpdate()
 	{
-		// The axis and angle both grow with dir, so the spin is not around a fixed axis.
-		dir += 0.5f;
-		transform.localRotation=Quaternion.AngleAxis(dir,new Vector3(0,dir,0));
+		// AngleAxis uses only the axis direction, so this turns about y, 0.5 degrees more a step.
+		angle += 0.5f;
+		transform.localRotation=Quaternion.AngleAxis(angle,new Vector3(0,angle,0));
 	}
 }

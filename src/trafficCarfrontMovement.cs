@@ -4,7 +4,7 @@ public class trafficCarfrontMovement : MonoBehaviour
 {
     public GameObject Destro;
     private bool allow;
-    float dir = 0.05f;
+    float speed = 0.05f;
     // Use this for initialization
     void Start()
     {
@@ -18,7 +18,7 @@ public class trafficCarfrontMovement : MonoBehaviour
     }
     void FixedUpdate()
     {
-        transform.position = new Vector3(transform.position.x, transform.position.y, transform.position.z + dir);
+        transform.position = new Vector3(transform.position.x, transform.position.y, transform.position.z + speed);
     }
     void OnTriggerEnter(Collider other)
     {
@@ -32,7 +32,7 @@ public class trafficCarfrontMovement : MonoBehaviour
                 Instantiate(Destro, transform.position, transform.rotation);
                 allow = true;
             }
-            dir = 0f;
+            speed = 0f;
         }
     }
 }

@@ -4,7 +4,7 @@ public class trafficcar2drontmovement : MonoBehaviour
 {
     public GameObject Destro;
     private bool allow;
-    float dir = 0.07f;
+    float speed = 0.07f;
     // Use this for initialization
     void Start()
     {
@@ -20,7 +20,7 @@ public class trafficcar2drontmovement : MonoBehaviour
     {
        
         
-        transform.position = new Vector3(transform.position.x , transform.position.y,transform.position.z + dir);
+        transform.position = new Vector3(transform.position.x , transform.position.y,transform.position.z + speed);
     }
     void OnTriggerEnter(Collider other)
     {
@@ -34,7 +34,7 @@ public class trafficcar2drontmovement : MonoBehaviour
                 Instantiate(Destro, transform.position, transform.rotation);
                 allow = true;
             }
-            dir = 0f;
+            speed = 0f;
         }
     }
 

@@ -5,7 +5,7 @@ public class trafficcar3movement : MonoBehaviour
    
     public GameObject Destro;
     private bool allow;
-    float dir = 0.05f;
+    float speed = 0.05f;
     // Use this for initialization
     void Start()
     {
@@ -21,7 +21,7 @@ public class trafficcar3movement : MonoBehaviour
     {
        
         
-        transform.position = new Vector3(transform.position.x , transform.position.y,transform.position.z + dir);
+        transform.position = new Vector3(transform.position.x , transform.position.y,transform.position.z + speed);
     }
     void OnTriggerEnter(Collider other)
     {
@@ -35,7 +35,7 @@ public class trafficcar3movement : MonoBehaviour
                 Instantiate(Destro, transform.position, transform.rotation);
                 allow = true;
             }
-            dir = 0f;
+            speed = 0f;
         }
     }
 
