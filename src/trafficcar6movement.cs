@@ -147,8 +147,7 @@ public class trafficcar6movement: MonoBehaviour
     }
     public void checkEnvironment()
     {
-        // Between -0.6 and 1.5, and at or below -0.6, the car steers right; above 2 it steers
-        // left; from 1.5 to 2 it also goes right.
+        // Only a car past x 2 steers left; anywhere else it steers right.
         if (transform.position.x > -0.6f && transform.position.x < 1.5f)
         {
             playerendposX += 0.7f;

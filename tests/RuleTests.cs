@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// The rules, branches and error paths the jobs rest on, and the four mended faults.
+/// The rules, branches and error paths the game's play rests on.
 /// </summary>
 public class RuleTests
 {

@@ -7,9 +7,9 @@ using Xunit;
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 /// <summary>
-/// One test a job of JOBS.md, through the example's scenes and commands.
+/// One test for each thing the game does, through the example's scenes and commands.
 /// </summary>
-public class JobTests
+public class GameTests
 {
     [Fact]
     public void StartUpGrantsCoinsOnceRequestsAdsFadesSignsInAndLoadsTheLevel()
