@@ -136,8 +136,6 @@ CoinsText.text = "" + PlayerPrefs.GetInt("coins");
 					float x_delta = (new Vector3 (touch.position.x, 0, 0) - new Vector3 (startPos.x, 0, 0)).magnitude;
 					
 					
-					
-					
 					float y_delta = (new Vector3 (0, touch.position.y, 0) - new Vector3 (0, startPos.y, 0)).magnitude;
 					
 					if (x_delta > y_delta) {
